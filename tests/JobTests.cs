@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>One test a job of the game, each starting the example's scenes afresh and driving them with its commands.</summary>
-public class JobTests
+public class JobTests : IDisposable
 {
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	readonly StringWriter output = new StringWriter(), log = new StringWriter();
@@ -19,6 +19,8 @@ public class JobTests
 		Debug.log = log;
 		Program.Start(prefs);
 	}
+
+	public void Dispose() { File.Delete(prefs); }
 
 	static void Do(params string[] lines) { foreach (string line in lines) Program.Do(line); }
 	static GameObject Find(string name) { return GameObject.Find(name); }
@@ -31,6 +33,14 @@ public class JobTests
 		PlayerPrefs.SetInt("levelup", Math.Max(level + 1, PlayerPrefs.GetInt("levelup")));
 		Do("click Play", "wait 1", "click " + level, "click Proceed", "wait 2.5");
 		Assert.Equal("1", Application.loadedLevelName);
+	}
+
+	/// <summary>Reloads the game scene at another level, as Retry does.</summary>
+	static void Restart(int level)
+	{
+		PlayerPrefs.SetInt("myLevel", level);
+		Application.LoadLevel("1");
+		Program.Run(1);
 	}
 
 	[Fact]
@@ -129,9 +139,7 @@ public class JobTests
 		Play(1);
 		for (int level = 1; level <= 7; level++)
 		{
-			PlayerPrefs.SetInt("myLevel", level);
-			Application.LoadLevel("1");
-			Program.Run(1);
+			Restart(level);
 			Vector3 spawn = level == 1 ? new Vector3(0, 0, 0) : Find("PlayerPoint" + level).transform.position;
 			Assert.Equal(spawn.ToString(), Find("player").transform.position.ToString());
 			Assert.Equal(new[] { level }, Enumerable.Range(0, 8).Where(n => Find("Level" + n)));
@@ -306,18 +314,14 @@ public class JobTests
 		Play(1);
 		for (int level = 1; level <= 7; level++)
 		{
-			PlayerPrefs.SetInt("myLevel", level);
 			PlayerPrefs.SetInt("levelup", level + 1);
-			Application.LoadLevel("1");
-			Program.Run(1);
+			Restart(level);
 			Message("TotalKill", targets[level - 1] - 1);
 			Assert.Equal(level + 1, PlayerPrefs.GetInt("levelup"));
 			Message("TotalKill", 1);
 			Assert.Equal(level + 2, PlayerPrefs.GetInt("levelup"));
 		}
-		PlayerPrefs.SetInt("myLevel", 1);
-		Application.LoadLevel("1");
-		Program.Run(1);
+		Restart(1);
 		Message("TotalKill", 6);
 		Assert.Equal(9, PlayerPrefs.GetInt("levelup"));
 	}
