@@ -34,7 +34,6 @@ public static class Program
 			if (loads == Engine.loads) continue;
 			Console.WriteLine("scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\"");
 			i--; // a scene that is loaded gets its first frame within the same command
-
 		}
 		if (Application.quitRequested) Console.WriteLine("quit");
 	}
