@@ -272,6 +272,7 @@ public class GameManager : MonoBehaviour {
         {
             PlayerHealth.maxValue = 400;
             PlayerHealth.value = 400;
+            health = 400;
             target_enemy = 13;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
@@ -281,6 +282,7 @@ public class GameManager : MonoBehaviour {
         {
             PlayerHealth.maxValue = 400;
             PlayerHealth.value = 400;
+            health = 400;
             target_enemy = 15;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
@@ -290,6 +292,7 @@ public class GameManager : MonoBehaviour {
         {
             PlayerHealth.maxValue = 400;
             PlayerHealth.value = 400;
+            health = 400;
             target_enemy = 7;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;

@@ -33,7 +33,7 @@ public class UIController : MonoBehaviour
 
 
         
-        if (PlayerPrefs.GetInt("music") == 1)
+        if (PlayerPrefs.GetInt("music", 1) == 1)
         {
             // Scene 0 is the main menu, the only scene that holds the toggles. Elsewhere only
             // playback follows the saved setting.
@@ -54,7 +54,7 @@ public class UIController : MonoBehaviour
     }
     void CheckSoundToggle()
     {
-        if (PlayerPrefs.GetInt("sound") == 1)
+        if (PlayerPrefs.GetInt("sound", 1) == 1)
         {
 
             if (Application.loadedLevel == 0)
@@ -72,8 +72,8 @@ public class UIController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Both first-run flags default sound and music to on. This runs after Awake, so Awake on a
-    /// first launch sees them as off.
+    /// Both first-run flags default sound and music to on. This runs after Awake, which reads a
+    /// missing setting as on to match.
     /// </summary>
     void Start()
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Enemy shooting. When its wayPoints1 reports the player in range and a ray reaches something, it
+/// Enemy shooting. When its wayPoints1 reports the player in range and a ray reaches the player, it
 /// fires and drains player health every frame.
 /// </summary>
 public class active : MonoBehaviour {
@@ -43,8 +43,8 @@ bool isFire;
         Vector3 myPos = new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z);//draw ray slightly from top
         if (GetComponent<wayPoints1>().inPlayerInRange == true) // if player is in detecting range
         {
-            // Any collider in layerMask within 1000 units counts as a hit, not only the player.
-            if (Physics.Raycast(myPos, direction, out hitt, 1000, layerMask))
+            // Only the player counts as a hit; any other collider in layerMask in the way is cover.
+            if (Physics.Raycast(myPos, direction, out hitt, 1000, layerMask) && hitt.collider.gameObject == myPlayer)
             {
                 
 
@@ -55,9 +55,8 @@ bool isFire;
 
                     GetComponent<Animation>().Play("Fire_standing");
                     bullet_spark.emissionRate = 5;//keep fire low
-                    // isFire allows one firing coroutine at a time. Only that coroutine clears it,
-                    // and only when sound is on, so with sound off the shot sound plays once and
-                    // never again.
+                    // isFire allows one firing coroutine at a time; that coroutine clears it after
+                    // its shot, which sounds only while sound is on.
                     if (!isFire)
                     {
                         StartCoroutine(firing());
@@ -140,7 +139,7 @@ bool isFire;
         {
 
             GetComponent<AudioSource>().PlayOneShot(bulletSound);
-            isFire = !isFire;
         }
+        isFire = !isFire;
     }
     }

@@ -44,11 +44,9 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void FirstLaunchSavesDefaultsAndLaterStartsPlayMusicAndShowTheToggles()
+	public void FirstLaunchSavesDefaultsPlaysMusicAndShowsTheToggles()
 	{
-		Assert.Equal(new[] { 1, 1, 2 }, new[] { "sound", "music", "levelup" }.Select(PlayerPrefs.GetInt));
-		Assert.False(Get<AudioSource>("Music").isPlaying);
-		Program.Start(prefs);
+		Assert.Equal(new[] { 1, 1, 2 }, new[] { "sound", "music", "levelup" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.True(Get<AudioSource>("Music").isPlaying);
 		Do("click Setting");
 		Assert.True(Get<Toggle>("MusicToggle").isOn && Get<Toggle>("SoundToggle").isOn);
@@ -78,7 +76,7 @@ public class JobTests : IDisposable
 	[Fact]
 	public void MusicTurnsOnAndOffEverywhereAndLastsToTheNextStart()
 	{
-		Do("click Setting", "click MusicToggle", "click MusicToggle");
+		Do("click Setting", "click MusicToggle");
 		Assert.Equal(0, PlayerPrefs.GetInt("music"));
 		Assert.False(Get<AudioSource>("Music").isPlaying);
 		Program.Start(prefs);
@@ -144,6 +142,7 @@ public class JobTests : IDisposable
 			Assert.Equal(spawn.ToString(), Find("player").transform.position.ToString());
 			Assert.Equal(new[] { level }, Enumerable.Range(0, 8).Where(n => Find("Level" + n)));
 			Assert.Equal(level < 5 ? 300 : 400, Get<Slider>("PlayerHealth").value);
+			Assert.Equal(Get<Slider>("PlayerHealth").value, Get<GameManager>("GameManager").health);
 			Assert.Equal(targets[level - 1], Get<Slider>("EnemyHealth").value);
 			string groups = string.Concat(new[] { "Military-1&2", "Military-3&4", "Military-5&6" }.Select(g => Find(g) ? "x" : "-"));
 			Assert.Equal(new[] { "x--", "x--", "-x-", "-x-", "--x", "--x", "xxx" }[level - 1], groups);
@@ -168,6 +167,13 @@ public class JobTests : IDisposable
 		Assert.Equal(5, rifler.GetComponent<ParticleSystem>().emissionRate);
 		Assert.True(rifler.GetComponent<AudioSource>().plays > 0);
 		Assert.True(Get<Slider>("PlayerHealth").value < 300);
+		GameObject cover = new GameObject("Cover");
+		cover.AddComponent<Collider>().radius = 5;
+		cover.transform.position = Find("player").transform.position;
+		float health = Get<Slider>("PlayerHealth").value;
+		Do("wait 1");
+		Assert.Equal(health, Get<Slider>("PlayerHealth").value);
+		cover.SetActive(false);
 		Do("wait 30");
 		Assert.True(Find("GameOver") && Time.timeScale == 0);
 		GameObject gunner = Find("Gunner");
