@@ -27,8 +27,8 @@ public class JetAI : MonoBehaviour {
 	void Update () {
         
             
-           float shootingDsitance = Vector3.Distance(jet.position, Player.transform.position);
-            if (shootingDsitance <= JetDistance)
+           float shootingDistance = Vector3.Distance(jet.position, Player.transform.position);
+            if (shootingDistance <= JetDistance)
             {
                 Cannon.SetActive(true);
             }

@@ -11,7 +11,7 @@ public bool isRayhit;
 RaycastHit hit;
 public ParticleSystem bullet_spark;
 public AudioClip bulletSound;
-RaycastHit hitt;
+RaycastHit rayHit;
 bool isFire;
 	public int layerMask = 1;
 	public float speed = 50.0f;
@@ -41,15 +41,15 @@ bool isFire;
         Vector3 direction = myPlayer.transform.position - transform.position;
         // The ray starts 1.5 units up so the enemy's feet and the ground do not block it.
         Vector3 myPos = new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z);//draw ray slightly from top
-        if (GetComponent<wayPoints1>().inPlayerInRange == true) // if player is in detecting range
+        if (GetComponent<wayPoints1>().isPlayerInRange == true) // if player is in detecting range
         {
             // Only the player counts as a hit; any other collider in layerMask in the way is cover.
-            if (Physics.Raycast(myPos, direction, out hitt, 1000, layerMask) && hitt.collider.gameObject == myPlayer)
+            if (Physics.Raycast(myPos, direction, out rayHit, 1000, layerMask) && rayHit.collider.gameObject == myPlayer)
             {
                 
 
                 Debug.DrawRay(myPos, direction); //draw ray from enemy to player
-                Debug.Log(hitt.collider.name);
+                Debug.Log(rayHit.collider.name);
                 if (gameObject.name == "Rifler")
                 {
 

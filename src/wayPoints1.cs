@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An enemy's patrol and eyes. inPlayerInRange is true while the object named "player" is within
+/// An enemy's patrol and eyes. isPlayerInRange is true while the object named "player" is within
 /// range; out of range the enemy walks its loop of points, in range it turns to the player. With no
 /// points (a vehicle that only guards) it only watches.
 /// </summary>
@@ -11,7 +11,7 @@ public class wayPoints1 : MonoBehaviour {
     public float range = 40f;
     public float speed = 3f;
     public float stop = 1f;
-    public bool inPlayerInRange;
+    public bool isPlayerInRange;
     GameObject player;
     int index = 0;
 
@@ -20,12 +20,12 @@ public class wayPoints1 : MonoBehaviour {
 	}
 
 	void Update () {
-        inPlayerInRange = Vector3.Distance(player.transform.position, transform.position) <= range;
+        isPlayerInRange = Vector3.Distance(player.transform.position, transform.position) <= range;
         if (points.Length == 0)
         {
             return;
         }
-        if (inPlayerInRange)
+        if (isPlayerInRange)
         {
             transform.rotation = Quaternion.LookRotation(player.transform.position - transform.position);
             return;

@@ -157,11 +157,11 @@ public class JobTests : IDisposable
 		GameObject rifler = Find("Rifler");
 		Vector3 start = rifler.transform.position;
 		Do("wait 1");
-		Assert.False(rifler.GetComponent<wayPoints1>().inPlayerInRange);
+		Assert.False(rifler.GetComponent<wayPoints1>().isPlayerInRange);
 		Assert.Equal("Walking", rifler.GetComponent<Animation>().clip);
 		Assert.True(start.z - rifler.transform.position.z > 2.5f);
 		Do("wait 7");
-		Assert.True(rifler.GetComponent<wayPoints1>().inPlayerInRange);
+		Assert.True(rifler.GetComponent<wayPoints1>().isPlayerInRange);
 		Assert.Equal(Quaternion.LookRotation(Find("player").transform.position - rifler.transform.position).ToString(), rifler.transform.rotation.ToString());
 		Assert.Equal("Fire_standing", rifler.GetComponent<Animation>().clip);
 		Assert.Equal(5, rifler.GetComponent<ParticleSystem>().emissionRate);
