@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour {
 
         // Level setup runs only in the scene named "1"; other scenes that hold this component skip
         // it.
-        if (Application.loadedLevelName == "1")//1 is the number of GameScence 
+        if (Application.loadedLevelName == "1")//1 is the number of GameScene 
         {
             // Levels is indexed by the raw level number, so index 0 is never used and the array
             // needs at least eight entries for level 7.
@@ -134,7 +134,7 @@ public class GameManager : MonoBehaviour {
         enemyCount = enemyCount + enemy_kill;
         Debug.Log("enemyCount :" + enemyCount);
         EnemyHealth.value = EnemyHealth.value - enemy_kill;
-        Debug.Log((int)enemy_kill);
+        Debug.Log(enemy_kill);
         PlayerPrefs.SetInt("TotalKills", PlayerPrefs.GetInt("TotalKills") + enemy_kill);
         if (PlayerPrefs.GetInt("myLevel") == 1)
         {
@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour {
             target_enemy = 7;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
-            player.transform.position = new Vector3(PlayerPoints[0].transform.position.x, PlayerPoints[0].transform.position.y, PlayerPoints[0].transform.position.z);
+            player.transform.position = PlayerPoints[0].transform.position;
         }
         else if (PlayerPrefs.GetInt("myLevel") == 3)
         {
@@ -257,7 +257,7 @@ public class GameManager : MonoBehaviour {
             target_enemy = 11;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
-            player.transform.position = new Vector3(PlayerPoints[1].transform.position.x, PlayerPoints[1].transform.position.y, PlayerPoints[1].transform.position.z);
+            player.transform.position = PlayerPoints[1].transform.position;
         }
         else if (PlayerPrefs.GetInt("myLevel") == 4)
         {
@@ -266,7 +266,7 @@ public class GameManager : MonoBehaviour {
             target_enemy = 12;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
-            player.transform.position = new Vector3(PlayerPoints[2].transform.position.x, PlayerPoints[2].transform.position.y, PlayerPoints[2].transform.position.z);
+            player.transform.position = PlayerPoints[2].transform.position;
         }
         else if (PlayerPrefs.GetInt("myLevel") == 5)
         {
@@ -276,7 +276,7 @@ public class GameManager : MonoBehaviour {
             target_enemy = 13;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
-            player.transform.position = new Vector3(PlayerPoints[3].transform.position.x, PlayerPoints[3].transform.position.y, PlayerPoints[3].transform.position.z);
+            player.transform.position = PlayerPoints[3].transform.position;
         }
         else if (PlayerPrefs.GetInt("myLevel") == 6)
         {
@@ -286,7 +286,7 @@ public class GameManager : MonoBehaviour {
             target_enemy = 15;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
-            player.transform.position = new Vector3(PlayerPoints[4].transform.position.x, PlayerPoints[4].transform.position.y, PlayerPoints[4].transform.position.z);
+            player.transform.position = PlayerPoints[4].transform.position;
         }
         else if (PlayerPrefs.GetInt("myLevel") == 7)
         {
@@ -296,7 +296,7 @@ public class GameManager : MonoBehaviour {
             target_enemy = 7;
             EnemyHealth.maxValue = target_enemy;
             EnemyHealth.value = target_enemy;
-            player.transform.position = new Vector3(PlayerPoints[5].transform.position.x, PlayerPoints[5].transform.position.y, PlayerPoints[5].transform.position.z);
+            player.transform.position = PlayerPoints[5].transform.position;
         }
     }
 }

@@ -29,7 +29,6 @@ bool isFire;
 	}//start
 	
 	void Update () {
-		float dist = Vector3.Distance(myPlayer.transform.position,gameObject.transform.position);
        
 		moveRay();
 		
